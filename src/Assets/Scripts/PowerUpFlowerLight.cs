@@ -141,7 +141,7 @@ public class PowerUpFlowerLight : CubeCpnt
     {
         yield return new WaitForSeconds(CubeMissStartTime);
         int count = 0;
-        if (GameRoot.instance.platform == PlatForm.Window)
+        if (GameRoot.instance.platform == PlatForm.windows)
         {
             Debug.Log("count" + specialCube.Count);
         }

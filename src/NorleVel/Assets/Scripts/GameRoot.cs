@@ -113,7 +113,7 @@ public class GameRoot : MonoBehaviour
         swapTimer = swapIntervalTime;
         ads = GetComponent<UnityAdsExample>();
         LoadInitImmediate();
-        curState = new LogoState(this);
+        curState = new LogoState(this, null);
     }
     void Update()
     {

@@ -36,7 +36,7 @@ public class ToturialSixState:GameState
 
         SwitchCharacter(time, UUID);
 
-        if (GameRoot.instance.platform == RuntimePlatform.WindowsEditor)
+        if (GameRoot.instance.platform == PlatForm.windows)
         {
             Debug.Log("Enter Toturial Six State");
         }

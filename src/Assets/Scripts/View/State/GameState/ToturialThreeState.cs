@@ -22,7 +22,7 @@ public class ToturialThreeState:GameState
 
     public override void OnEnter()
     {
-        if (GameRoot.instance.platform == RuntimePlatform.WindowsEditor)
+        if (GameRoot.instance.platform == PlatForm.windows)
         {
             Debug.Log("Enter Toturial Three State");
         }

@@ -40,7 +40,7 @@ using UnityEngine.UI;
 
         PrepareToMove(time, UUID);
 
-        if (GameRoot.instance.platform == RuntimePlatform.WindowsEditor)
+        if (GameRoot.instance.platform == PlatForm.windows)
         {
             Debug.Log("Enter Toturial Two State");
         }

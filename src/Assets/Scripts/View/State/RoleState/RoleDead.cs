@@ -11,7 +11,7 @@ public class RoleDead:RoleState {
 
     public override void OnEnter()
     {
-        if (GameRoot.instance.platform == RuntimePlatform.WindowsEditor)
+        if (GameRoot.instance.platform == PlatForm.windows)
         {
             Debug.Log("RoleDead");
         }

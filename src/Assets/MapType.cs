@@ -1,0 +1,11 @@
+public enum MapType
+{
+    Initial,
+    Default,
+    Red,
+    Green,
+    Yellow,
+    Blue,
+    Purple,
+    Test
+}

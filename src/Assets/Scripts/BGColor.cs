@@ -1,0 +1,9 @@
+public enum BGColor
+{
+    Default,
+    Red,
+    Yellow,
+    Green,
+    Purple,
+    Blue
+}

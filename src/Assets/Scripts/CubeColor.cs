@@ -1,0 +1,9 @@
+public enum CubeColor
+{
+    Default,
+    Red,
+    Yellow,
+    Green,
+    Purple,
+    Blue
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PowerDownBlockContinuelyTriger : CubeCpnt
+{
+    public PowerDownBlockContinuely block;
+}

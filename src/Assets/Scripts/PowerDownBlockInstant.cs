@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PowerDownBlockInstant : CubeCpnt
+{
+    public void OpenDoor()
+    {
+    }
+}

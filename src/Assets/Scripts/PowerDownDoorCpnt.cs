@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PowerDownDoorCpnt : CubeCpnt
+{
+    public void OpenDoor()
+    {
+    }
+}

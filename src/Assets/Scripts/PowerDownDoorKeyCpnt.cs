@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PowerDownDoorKeyCpnt : CubeCpnt
+{
+    public delegate void VoidFunc();
+    public event VoidFunc keyEvent;
+}

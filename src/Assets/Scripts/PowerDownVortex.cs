@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PowerDownVortex : CubeCpnt
+{
+    public Transform target_Vortex;
+}

@@ -1,0 +1,7 @@
+public enum RoleStatus
+{
+    Idle,
+    VerticalMove,
+    HorizontalMove,
+    Dead
+}

@@ -1,0 +1,6 @@
+public enum DevelopMode
+{
+    Debug,
+    Release,
+    Test
+}

@@ -1,0 +1,7 @@
+public enum PlatForm
+{
+    editor,
+    windows,
+    iphone,
+    android
+}

@@ -1,0 +1,8 @@
+public enum InputDirection
+{
+    up,
+    down,
+    left,
+    right,
+    center
+}

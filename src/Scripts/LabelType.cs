@@ -1,0 +1,5 @@
+public enum LabelType
+{
+    PerfectMove,
+    ChangeMode
+}

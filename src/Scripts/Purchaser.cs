@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Purchaser : MonoBehaviour
+{
+    public void BuyNonConsumable()
+    {
+    }
+
+    public void RestorePurchases()
+    {
+    }
+}

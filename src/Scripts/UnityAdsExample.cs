@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UnityAdsExample : MonoBehaviour
+{
+    public void ShowAd()
+    {
+    }
+}
