@@ -96,10 +96,11 @@ public static class Program
     private static void SetSceneValues(GameRoot root)
     {
         GameDataBase data = root.testData;
-        data.roleDefaultSpeed = data.roleGreenSpeed = 5f;
-        data.roleRedSpeed = data.rolePurpleSpeed = 6f;
-        data.roleYellowSpeed = 5.5f;
-        data.roleBlueSpeed = 4.5f;
+        data.roleDefaultSpeed = data.roleGreenSpeed = 4f;
+        data.roleRedSpeed = 4.5f;
+        data.roleYellowSpeed = 4.2f;
+        data.roleBlueSpeed = 3.5f;
+        data.rolePurpleSpeed = 4.8f;
         data.roleDefaultAnimSpeed = data.roleRedAnimSpeed = data.roleGreenAnimSpeed = 1f;
         data.roleYellowAnimSpeed = data.roleBlueAnimSpeed = data.rolePurpleAnimSpeed = 1f;
         data.cameraDefaultSpeed = data.cameraGreenSpeed = 60f;

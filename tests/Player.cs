@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Runs the player as a process of its own, as Unity's player would be, on typed commands.
@@ -29,6 +31,31 @@ internal static class Player
             Assert.DoesNotContain("Exception", output);
             return output;
         }
+    }
+
+    // Starts a run from the menu.
+    public const string StartRun = "wait 4;click btnStart;";
+
+    // Climbs any of the levels: up, in, up, out, each move given time to end.
+    public static string Climb(int cycles)
+    {
+        return string.Concat(System.Linq.Enumerable.Repeat("key W;wait 0.6;key D;wait 0.6;key W;wait 0.6;key A;wait 0.6;", cycles));
+    }
+
+    // A role's position in a `show` block: "white" or "black".
+    public static (float x, float y) Role(string show, string role)
+    {
+        Match m = Regex.Match(show, role + @": \((-?\d+), (-?\d+)\)");
+        Assert.True(m.Success, role + " not shown");
+        return (float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture));
+    }
+
+    // A number after its label in a `show` block ("camera: ", "meters: " ...).
+    public static int Number(string show, string label)
+    {
+        Match m = Regex.Match(show, label + @"(-?\d+)");
+        Assert.True(m.Success, label + " not shown");
+        return int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
     }
 
     // The blocks printed by `show`, in order.

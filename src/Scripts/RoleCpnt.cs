@@ -258,7 +258,7 @@ public class RoleCpnt : MonoBehaviour {
 		string time;
 		
 		//判定角色是否死亡
-		if (transform.localPosition.y < Camera.main.transform.localPosition.y - 1150) {
+		if (!(GameRoot.instance.curState is OverState) && transform.localPosition.y < Camera.main.transform.localPosition.y - 1150) {
 			GameRoot.instance.curState.OnSwitch (GameStatus.Over);
 
 			meters = GameRoot.instance.testData.meters.ToString ();

@@ -1,6 +1,7 @@
 // Stand-in for Unity's 2D physics: axis-aligned box colliders, Physics2D.Raycast (the nearest hit on the
 // mask's layers; a ray starting inside a box hits it) and OnTriggerEnter2D/OnTriggerExit2D for an object
 // with a Rigidbody2D that starts or stops overlapping a trigger. Nothing is pushed: the scripts move the roles.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,26 +10,47 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public Vector2 offset;
+        [NonSerialized] private readonly List<Transform> chain = new List<Transform>();
+        [NonSerialized] private readonly List<int> stamps = new List<int>();
+        [NonSerialized] private Vector2 center;
+        [NonSerialized] private Vector2 half;
 
-        internal virtual void Bounds(out Vector2 center, out Vector2 half)
+        // The box in world space, worked out again only when a transform on the way to the root has moved.
+        internal void Bounds(out Vector2 boxCenter, out Vector2 boxHalf)
         {
-            Vector3 p = transform.position;
-            Vector3 s = transform.lossyScale;
-            center = new Vector2(p.x + offset.x * s.x, p.y + offset.y * s.y);
-            half = Vector2.zero;
+            int i = 0;
+            bool same = true;
+            for (Transform t = transform; t != null; t = t.parent, i++)
+            {
+                same = same && i < chain.Count && chain[i] == t && stamps[i] == t.stamp;
+            }
+            if (!same || i != chain.Count)
+            {
+                chain.Clear();
+                stamps.Clear();
+                for (Transform t = transform; t != null; t = t.parent)
+                {
+                    chain.Add(t);
+                    stamps.Add(t.stamp);
+                }
+                Vector3 p = transform.position;
+                Vector3 s = transform.lossyScale;
+                Vector2 size = Size();
+                center = new Vector2(p.x + offset.x * s.x, p.y + offset.y * s.y);
+                half = new Vector2(Mathf.Abs(size.x * s.x) / 2, Mathf.Abs(size.y * s.y) / 2);
+            }
+            boxCenter = center;
+            boxHalf = half;
         }
+
+        internal virtual Vector2 Size() { return Vector2.zero; }
     }
 
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = new Vector2(1, 1);
 
-        internal override void Bounds(out Vector2 center, out Vector2 half)
-        {
-            base.Bounds(out center, out half);
-            Vector3 s = transform.lossyScale;
-            half = new Vector2(Mathf.Abs(size.x * s.x) / 2, Mathf.Abs(size.y * s.y) / 2);
-        }
+        internal override Vector2 Size() { return size; }
     }
 
     public class Rigidbody2D : Component { }
@@ -70,7 +92,7 @@ namespace UnityEngine
             float nearest = distance;
             foreach (Collider2D c in Active())
             {
-                if ((layerMask & (1 << c.gameObject.layer)) == 0 || !c.isActiveAndEnabled)
+                if ((layerMask & (1 << c.gameObject.layer)) == 0)
                 {
                     continue;
                 }
@@ -108,13 +130,13 @@ namespace UnityEngine
             List<Collider2D> all = Active();
             foreach (Collider2D body in all)
             {
-                if (body.GetComponent<Rigidbody2D>() == null || !body.isActiveAndEnabled)
+                if (body.GetComponent<Rigidbody2D>() == null)
                 {
                     continue;
                 }
                 foreach (Collider2D other in all)
                 {
-                    if (other.gameObject != body.gameObject && (body.isTrigger || other.isTrigger) && other.isActiveAndEnabled && Overlap(body, other))
+                    if (other.gameObject != body.gameObject && (body.isTrigger || other.isTrigger) && Overlap(body, other))
                     {
                         now.Add(body.id < other.id || other.GetComponent<Rigidbody2D>() == null
                             ? new KeyValuePair<Collider2D, Collider2D>(body, other) : new KeyValuePair<Collider2D, Collider2D>(other, body));

@@ -13,6 +13,8 @@ namespace UnityEngine
         private Vector3 position3 = Vector3.zero;
         private Vector3 scale3 = Vector3.one;
         private Vector3 euler = Vector3.zero;
+        // Counts the changes of this transform's place, so that what is worked out from it can be kept.
+        internal int stamp;
 
         public Transform parent
         {
@@ -23,8 +25,8 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
-        public Vector3 localPosition { get { return position3; } set { position3 = value; } }
-        public Vector3 localScale { get { return scale3; } set { scale3 = value; } }
+        public Vector3 localPosition { get { return position3; } set { position3 = value; stamp++; } }
+        public Vector3 localScale { get { return scale3; } set { scale3 = value; stamp++; } }
 
         public Vector3 localEulerAngles
         {
@@ -40,7 +42,7 @@ namespace UnityEngine
         public Vector3 position
         {
             get { return parentTransform == null ? position3 : parentTransform.position + Vector3.Scale(parentTransform.lossyScale, position3); }
-            set { position3 = parentTransform == null ? value : ToLocal(value - parentTransform.position, parentTransform.lossyScale, position3); }
+            set { localPosition = parentTransform == null ? value : ToLocal(value - parentTransform.position, parentTransform.lossyScale, position3); }
         }
 
         private float WorldAngle { get { return euler.z + (parentTransform == null ? 0 : parentTransform.WorldAngle); } }
@@ -71,6 +73,7 @@ namespace UnityEngine
                 parentTransform.children.Remove(this);
             }
             parentTransform = newParent;
+            stamp++;
             if (newParent != null)
             {
                 newParent.children.Add(this);
@@ -89,6 +92,7 @@ namespace UnityEngine
         internal void Link(Transform newParent)
         {
             parentTransform = newParent;
+            stamp++;
             newParent.children.Add(this);
         }
 
@@ -98,6 +102,7 @@ namespace UnityEngine
             {
                 parentTransform.children.Remove(this);
                 parentTransform = null;
+                stamp++;
             }
         }
 
@@ -106,6 +111,7 @@ namespace UnityEngine
             position3 = from.position3;
             scale3 = from.scale3;
             euler = from.euler;
+            stamp++;
         }
 
         public Transform Find(string path)
