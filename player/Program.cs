@@ -178,6 +178,8 @@ public static class Program
             Input.SetFrame(keys, touches ?? new Touch[0]);
             Engine.RunFrame();
         }
+        // Keys and touches are let go at the end of a command, so that the next one is a new press.
+        Input.SetFrame(new KeyCode[0], new Touch[0]);
     }
 
     private static Touch[] Touch(Vector2 position, Vector2 delta, TouchPhase phase)
@@ -260,10 +262,19 @@ public static class Program
             Transform child = root.transform.GetChild(i);
             if (child.gameObject.activeSelf && child.name.EndsWith("Panel"))
             {
-                panels.Add(child.name);
+                panels.Add(child.name + Shown(child));
             }
         }
         Console.WriteLine("panels: " + string.Join(" ", panels));
+        List<string> buttons = new List<string>();
+        foreach (Transform t in Tree(root.transform))
+        {
+            if (t.GetComponent<Button>() != null)
+            {
+                buttons.Add(t.name);
+            }
+        }
+        Console.WriteLine("buttons: " + string.Join(" ", buttons));
         foreach (Transform t in Tree(root.transform))
         {
             Text text = t.GetComponent<Text>();
@@ -284,6 +295,21 @@ public static class Program
         bool playing = bgm != null && bgm.isPlaying && !bgm.mute && AudioListener.volume > 0;
         Console.WriteLine("music: " + (playing ? bgm.clip.name : "none") + "  heard: " + string.Join(" ", AudioSource.heard));
         AudioSource.heard.Clear();
+    }
+
+    // A panel's active pictures: its children that are neither a button nor a text.
+    private static string Shown(Transform panel)
+    {
+        List<string> names = new List<string>();
+        for (int i = 0; i < panel.childCount; i++)
+        {
+            Transform child = panel.GetChild(i);
+            if (child.gameObject.activeSelf && child.GetComponent<Button>() == null && child.GetComponent<Text>() == null)
+            {
+                names.Add(child.name);
+            }
+        }
+        return names.Count == 0 ? "" : " (" + string.Join(" ", names) + ")";
     }
 
     private static string Hex(Color c)

@@ -4,6 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // The rules the run rests on, through the game's own classes in this process (no game is started).
+[Collection("Game objects in this process")]
 public class RuleTests
 {
     [Theory]
