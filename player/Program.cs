@@ -286,6 +286,17 @@ public static class Program
         Transform menuBG = root.transform.Find("MenuPanel/BG");
         Console.WriteLine("colours: menu " + (menuBG != null && menuBG.gameObject.activeInHierarchy ? Hex(menuBG.GetComponent<SpriteRenderer>().material.color) : "none")
             + "  background " + Hex(root.bgColor) + "  walls " + Hex(root.wallColor));
+        List<Transform> maps = new List<Transform>();
+        for (int i = 0; i < root.transform.childCount; i++)
+        {
+            Transform child = root.transform.GetChild(i);
+            if (child.gameObject.activeSelf && child.GetComponent<MapCpnt>() != null)
+            {
+                maps.Add(child);
+            }
+        }
+        maps.Sort((a, b) => a.localPosition.y.CompareTo(b.localPosition.y));
+        Console.WriteLine("maps: " + string.Join(" ", maps.ConvertAll(m => m.name + "@" + m.localPosition.y)));
         Role("white", root.roleMain);
         Role("black", root.roleOff);
         GameDataBase data = root.testData;

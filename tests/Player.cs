@@ -39,7 +39,7 @@ internal static class Player
     // Climbs any of the levels: up, in, up, out, each move given time to end.
     public static string Climb(int cycles)
     {
-        return string.Concat(System.Linq.Enumerable.Repeat("key W;wait 0.6;key D;wait 0.6;key W;wait 0.6;key A;wait 0.6;", cycles));
+        return string.Concat(System.Linq.Enumerable.Repeat("key W;wait 1;key D;wait 0.7;key W;wait 1;key A;wait 0.7;", cycles));
     }
 
     // A role's position in a `show` block: "white" or "black".

@@ -36,6 +36,8 @@ public class RuleTests
         Assert.Equal(new Vector2(-584, -480), cubes[0].localPosition);
         Assert.Equal(0, cubes[0].group);
         Assert.All(cubes, c => Assert.Equal(CubeType.Wall, c.type));
+        List<CubeInfo> flower = (List<CubeInfo>)parse.Invoke(null, new object[] { "Level/Green/green5" });
+        Assert.Contains(flower, c => c.type == CubeType.PowerDownBlockLaserBlack && c.localPosition == new Vector2(480, 64));
     }
 
     [Fact]

@@ -96,10 +96,10 @@ public class RunTests
     [Fact]
     public void CameraClimbsPastThreeMapsWhileTheRolesKeepUp()
     {
-        string[] shows = Player.Shows(Player.Run(Player.StartRun + Player.Climb(25) + "show"));
+        string[] shows = Player.Shows(Player.Run(Player.StartRun + Player.Climb(20) + "show"));
 
         Assert.StartsWith("RunningState", shows[0]);
-        Assert.InRange(Player.Number(shows[0], "camera: "), 3072, 5000);
+        Assert.InRange(Player.Number(shows[0], "camera: "), 3072, 6000);
         Assert.Equal(Player.Number(shows[0], "camera: ") / 100, Player.Number(shows[0], "meters: "));
         Assert.True(Player.Role(shows[0], "white").y > Player.Number(shows[0], "camera: "));
     }

@@ -10,12 +10,12 @@ public class ConstValue
     public static float rayDeltaYDown = 0.07f;
 
     //角色中心高度
-    public static float positionDelta = 0.2f;
+    public static float positionDelta = 0.24f;
     //两条平行射线与中心线的距离
-    public static float positionDeltaDistanceBetween = 0.15f;
+    public static float positionDeltaDistanceBetween = 0.19f;
     //DetectSurroundWall射线长度
     public static float rayRedLength = 0.5f;
     //移动时的射线长度及上下修正，比角色边缘长出约0.1
-    public static float rayGreenLength = 0.39f;
-    public static float rayGreenAmend = 0.09f;
+    public static float rayGreenLength = 0.37f;
+    public static float rayGreenAmend = 0.07f;
 }

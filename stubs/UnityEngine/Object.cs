@@ -176,8 +176,13 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
+        // As in Unity, a message is not sent to an inactive object.
         public void SendMessage(string methodName, object value)
         {
+            if (!activeInHierarchy)
+            {
+                return;
+            }
             foreach (Component c in components.ToArray())
             {
                 if (c is MonoBehaviour && !c.destroyed)

@@ -1,5 +1,6 @@
-using UnityEngine;
-
-public class PowerDownBlockLaserGroupBlack : CubeCpnt
+/// <summary>
+/// 黑色激光：与白色激光相同
+/// </summary>
+public class PowerDownBlockLaserGroupBlack : PowerDownBlockLaserGroupWhite
 {
 }

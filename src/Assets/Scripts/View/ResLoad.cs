@@ -164,7 +164,7 @@ public class ResLoad
         GameRoot.instance.MapChangeColorInstantly += mapCpnt.ChangeModeInstantly;
         GameRoot.instance.ResetWallScaleEvt += mapCpnt.ResetWallScale;
         List<CubeInfo> list = ParseMap(path);
-        map.name = path.Substring(12);
+        map.name = path.Substring(path.LastIndexOf('/') + 1);
         for (int i = 0; i < list.Count; i++)
         {
             if (list[i].type == CubeType.None)
