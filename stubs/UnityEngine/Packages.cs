@@ -30,11 +30,5 @@ namespace Spine
         {
             tracks[trackIndex] = animationName;
         }
-
-        public string Current(int trackIndex)
-        {
-            string name;
-            return tracks.TryGetValue(trackIndex, out name) ? name : null;
-        }
     }
 }

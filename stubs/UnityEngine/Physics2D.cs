@@ -58,7 +58,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public float distance;
     }
 
@@ -105,7 +104,6 @@ namespace UnityEngine
                 {
                     hit.collider = c;
                     hit.distance = enter;
-                    hit.point = origin + d * enter;
                 }
             }
             return hit;
