@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -42,7 +43,8 @@ public class PanelTests
     [Fact]
     public void PauseStopsTimeAndResumeReturnsToTheSameRun()
     {
-        string[] shows = Player.Shows(Player.Run(Player.StartRun + "key D;wait 1;key Escape;show;wait 2;show;key Escape;key O;show;click btnPause;click btnResume;wait 0.3;key O;show"));
+        string output = Player.Run(Player.StartRun + "key D;wait 1;key Escape;show;wait 2;show;key Escape;key O;show;click btnPause;click btnResume;wait 0.3;key O;show;key Escape;key Escape;wait 30");
+        string[] shows = Player.Shows(output);
 
         Assert.StartsWith("PauseState", shows[0]);
         Assert.Contains("panels: PausePanel", shows[0]);
@@ -51,6 +53,8 @@ public class PanelTests
         Assert.StartsWith("RunningState", shows[2]);
         Assert.Equal(Player.Role(shows[0], "white"), Player.Role(shows[2], "white"));
         Assert.Equal(Player.Role(shows[0], "black"), Player.Role(shows[3], "white"));
+        // The time lived leaves out the pauses: the camera climbs 13.2 s before it leaves a role behind.
+        Assert.InRange(float.Parse(Regex.Match(output, @"Death: meters=7, time=([\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture), 13f, 13.5f);
     }
 
     [Fact]

@@ -267,6 +267,7 @@ public class PauseState : GameState
         {
             UIMgr.ShowRunningPanel();
             (lastState as RunningState).RestrictSwapInit();
+            root.lastLivingTime = Time.timeSinceLevelLoad - root.lastLivingTime;
         }
 
         root.curState = lastState;

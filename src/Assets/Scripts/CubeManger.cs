@@ -31,7 +31,7 @@ public class CubeManager
     public static GameObject CreateCube(CubeType type)
     {
         GameObject cube = null;
-        if (hiddenCubePool.Count > 0)
+        if (hiddenCubePool.ContainsKey(type) && hiddenCubePool[type].Count > 0)
         {
             cube = hiddenCubePool[type][0];
             visibleCubePool[type].Add(cube);
@@ -72,5 +72,7 @@ public class CubeManager
     private static void AddToCubePool(CubeType type, string name)
     {
         cubeTypeDict.Add(type, name);
+        visibleCubePool.Add(type, new List<GameObject>());
+        hiddenCubePool.Add(type, new List<GameObject>());
     }
 }

@@ -34,6 +34,7 @@ public class RoleHorizontalMove:RoleState {
         if (role.isDead)
         {
             role.curState.OnSwitch(RoleStatus.Dead);
+            return;
         }
 
         Vector2 originPos = new Vector3(role.transform.position.x, role.transform.position.y + ConstValue.positionDelta + ConstValue.positionDeltaDistanceBetween);

@@ -28,6 +28,9 @@ public abstract class RoleState {
             case RoleStatus.HorizontalMove:
                 role.curState = new RoleHorizontalMove(role, role.curState);
                 break;
+            case RoleStatus.Dead:
+                role.curState = new RoleDead(role, role.curState);
+                break;
             default:
                 break;
         }

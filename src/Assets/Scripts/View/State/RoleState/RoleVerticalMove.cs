@@ -34,6 +34,7 @@ public class RoleVerticalMove : RoleState {
         if (role.isDead)
         {
             role.curState.OnSwitch(RoleStatus.Dead);
+            return;
         }
 
 
