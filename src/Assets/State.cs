@@ -311,7 +311,7 @@ public class RunningState : GameState
         root.gameMode = MapType.Green;
 
         //设置背景渐变开启保证从第一颜色切换开始
-        root.bg.GetComponent<BGCpnt>().ChangeColorInstantly();
+        root.bg.ChangeColorInstantly();
 
         //加载雾气效果
         root.fog = ResLoad.LoadBG("fog");

@@ -196,8 +196,8 @@ public class MapCpnt : MonoBehaviour
 
         _in.gameObject.SetActive(true);
         _out.gameObject.SetActive(true);
-        _in.target_Vortex = _out.gameObject.transform;
-        _out.target_Vortex = _in.gameObject.transform;
+        _in.target_Vortex = _out.transform;
+        _out.target_Vortex = _in.transform;
     }
     private void ConfigPowerUpFlower()
     {

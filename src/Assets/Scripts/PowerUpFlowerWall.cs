@@ -38,7 +38,7 @@ public class PowerUpFlowerWall : CubeCpnt
 
     IEnumerator ReduceCube()
     {
-        Vector3 delta = transform.localScale - Vector3.zero; 
+        Vector3 delta = transform.localScale;
         while(transform.localScale.x>0 && transform.localScale.y>0)
         {
             transform.localScale -= delta * reduceSpeed;

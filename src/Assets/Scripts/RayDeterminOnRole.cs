@@ -20,7 +20,7 @@ public class RayDeterminOnRole : MonoBehaviour
         for (int i = 0; i < transform.childCount; i++)
         {
             Transform t = transform.GetChild(i);
-            RaycastHit2D hit = Physics2D.Raycast(t.transform.position, t.transform.up, 0.1f, 1 << 9);
+            RaycastHit2D hit = Physics2D.Raycast(t.position, t.up, 0.1f, 1 << 9);
             if (hit.collider != null)
             {
                 RayResult[i] = true;
@@ -29,7 +29,7 @@ public class RayDeterminOnRole : MonoBehaviour
             {
                 RayResult[i] = false;
             }
-            Debug.DrawRay(t.transform.position, t.transform.up, Color.white);
+            Debug.DrawRay(t.position, t.up, Color.white);
         }
 
     }

@@ -29,7 +29,7 @@ public class PausePanelCpnt : MonoBehaviour
         MapMgr.ClearMaps();
         Destroy (GameRoot.instance.roleMain.gameObject);
         Destroy (GameRoot.instance.roleOff.gameObject);
-        Destroy (GameRoot.instance.fog.gameObject);
+        Destroy (GameRoot.instance.fog);
         GameRoot.instance.curState.OnSwitch(GameStatus.Running);
     }
 
@@ -38,7 +38,7 @@ public class PausePanelCpnt : MonoBehaviour
         MapMgr.ClearMaps();
         Destroy (GameRoot.instance.roleMain.gameObject);
         Destroy (GameRoot.instance.roleOff.gameObject);
-        Destroy (GameRoot.instance.fog.gameObject);
+        Destroy (GameRoot.instance.fog);
         GameRoot.instance.curState.OnSwitch(GameStatus.Menu);
     }
 }

@@ -16,7 +16,7 @@ public class RoleDead:RoleState {
             Debug.Log("RoleDead");
         }
         role.skAnim.state.SetAnimation(0, "dead", false);
-        role.skAnim.timeScale = 1.0f*role.animSpeed;
+        role.skAnim.timeScale = role.animSpeed;
         role.isDead = true;
     }
 

@@ -11,7 +11,7 @@ public class RoleHorizontalMove:RoleState {
 
     public override void OnEnter()
     {
-        role.skAnim.timeScale = 1.0f*role.animSpeed;
+        role.skAnim.timeScale = role.animSpeed;
         role.SetAnim("move", true);
         if (role.perfectTurnTimer > 0f&&role.lastMoveDirection==InputDirection.up)
         {
@@ -37,8 +37,8 @@ public class RoleHorizontalMove:RoleState {
             return;
         }
 
-        Vector2 originPos = new Vector3(role.transform.position.x, role.transform.position.y + ConstValue.positionDelta + ConstValue.positionDeltaDistanceBetween);
-        Vector2 originPos1 = new Vector3(role.transform.position.x, role.transform.position.y + ConstValue.positionDelta - ConstValue.positionDeltaDistanceBetween);
+        Vector2 originPos = new Vector2(role.transform.position.x, role.transform.position.y + ConstValue.positionDelta + ConstValue.positionDeltaDistanceBetween);
+        Vector2 originPos1 = new Vector2(role.transform.position.x, role.transform.position.y + ConstValue.positionDelta - ConstValue.positionDeltaDistanceBetween);
 
         RaycastHit2D horizontalHit = new RaycastHit2D();
         RaycastHit2D horizontalHit1 = new RaycastHit2D();

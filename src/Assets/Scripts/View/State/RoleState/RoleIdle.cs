@@ -11,7 +11,7 @@ public class RoleIdle : RoleState {
 
     public override void OnEnter()
     {
-        role.skAnim.timeScale = 1.0f*role.animSpeed;
+        role.skAnim.timeScale = role.animSpeed;
         role.SetAnim("idle", true);
         role.curSpeedX = 0f;
         role.curSpeedY = 0f;

@@ -38,8 +38,8 @@ public class RoleVerticalMove : RoleState {
         }
 
 
-        Vector2 originPos = new Vector3(role.transform.position.x - ConstValue.positionDeltaDistanceBetween, role.transform.position.y + ConstValue.positionDelta);
-        Vector2 originPos1 = new Vector3(role.transform.position.x + ConstValue.positionDeltaDistanceBetween, role.transform.position.y + ConstValue.positionDelta);
+        Vector2 originPos = new Vector2(role.transform.position.x - ConstValue.positionDeltaDistanceBetween, role.transform.position.y + ConstValue.positionDelta);
+        Vector2 originPos1 = new Vector2(role.transform.position.x + ConstValue.positionDeltaDistanceBetween, role.transform.position.y + ConstValue.positionDelta);
 
         RaycastHit2D verticalHit = new RaycastHit2D();
         RaycastHit2D verticalHit1 = new RaycastHit2D();
