@@ -25,17 +25,14 @@ public class ToturialFiveState : GameState
     public override void OnEnter()
     {
         //Tracking
-        string currentDate;
-        System.DateTime currentTime = System.DateTime.Now;
-        currentDate = currentTime.ToString();
+        string currentDate = System.DateTime.Now.ToString();
         string uuid = SystemInfo.deviceUniqueIdentifier;
 
-        string key = "KeyAndDoor";
         Dictionary<string, object> dic = new Dictionary<string, object>();
         dic.Add("time", currentDate);
         dic.Add("uuid", uuid);
 
-        Analytics.CustomEvent(key, dic);
+        Analytics.CustomEvent("KeyAndDoor", dic);
 
         KeyAndDoor(currentDate, uuid);
 
@@ -206,17 +203,14 @@ public class ToturialOneState : GameState
         root.SetSwapable(false);
 
         //Tracking
-        string currentDate;
-        System.DateTime currentTime = System.DateTime.Now;
-        currentDate = currentTime.ToString();
+        string currentDate = System.DateTime.Now.ToString();
         string uuid = SystemInfo.deviceUniqueIdentifier;
 
-        string key = "FirstLaunch";
         Dictionary<string, object> dic = new Dictionary<string, object>();
         dic.Add("time", currentDate);
         dic.Add("uuid", uuid);
 
-        Analytics.CustomEvent(key, dic);
+        Analytics.CustomEvent("FirstLaunch", dic);
 
         FirstLaunch(currentDate, uuid);
     }

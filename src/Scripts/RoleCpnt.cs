@@ -264,11 +264,10 @@ public class RoleCpnt : MonoBehaviour {
 			meters = GameRoot.instance.testData.meters.ToString ();
 			time = GameRoot.instance.lastLivingTime.ToString ();
 
-			var build = "Death";
 			var dictionary = new Dictionary<string, object>();
 			dictionary.Add("meters", meters);
 			dictionary.Add("time", time);
-			Analytics.CustomEvent(build, dictionary);
+			Analytics.CustomEvent("Death", dictionary);
 
 			Death (meters, time);
 

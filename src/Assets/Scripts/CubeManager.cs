@@ -63,8 +63,7 @@ public class CubeManager
     {
         if (cubeDict.ContainsKey(cubeName))
         {
-            GameObject tem = cubeDict[cubeName];
-            return tem;
+            return cubeDict[cubeName];
         }
         return null;
     }

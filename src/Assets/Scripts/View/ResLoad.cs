@@ -241,8 +241,7 @@ public class ResLoad
             string[] localPosition = cubeInfo[0].Substring(1, cubeInfo[0].Length - 2).Split(',');
             float x = float.Parse(localPosition[0]);
             float y = float.Parse(localPosition[1]);
-            Vector2 lPosition = new Vector3(x, y);
-            cube.localPosition = lPosition;
+            cube.localPosition = new Vector2(x, y);
 			cube.type = (CubeType)int.Parse(cubeInfo[1].Substring(1));
 			cube.group = int.Parse(cubeInfo[1].Substring(0, 1));
             cubes.Add(cube);
@@ -285,8 +284,7 @@ public class ResLoad
             string[] localPosition = cubeInfo[0].Substring(1, cubeInfo[0].Length - 2).Split(',');
             float x = float.Parse(localPosition[0]);
             float y = float.Parse(localPosition[1]);
-            Vector2 lPosition = new Vector3(x, y);
-            cube.localPosition = lPosition;
+            cube.localPosition = new Vector2(x, y);
             cube.type = (CubeType)int.Parse(cubeInfo[1]);
             cubes.Add(cube);
         }

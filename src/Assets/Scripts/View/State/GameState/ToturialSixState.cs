@@ -22,9 +22,7 @@ public class ToturialSixState:GameState
         string time = null;
         string UUID = null;
 
-        System.DateTime currentTime = new System.DateTime();
-        currentTime = System.DateTime.Now;
-        time = currentTime.ToString ();
+        time = System.DateTime.Now.ToString ();
         UUID = SystemInfo.deviceUniqueIdentifier;
 
         Analytics.CustomEvent ("SwitchCharacter", new Dictionary<string, object>

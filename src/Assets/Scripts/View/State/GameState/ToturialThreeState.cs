@@ -45,9 +45,7 @@ public class ToturialThreeState:GameState
         string time;
         string UUID;
 
-        System.DateTime currentTime = new System.DateTime();
-        currentTime = System.DateTime.Now;
-        time = currentTime.ToString ();
+        time = System.DateTime.Now.ToString ();
         UUID = SystemInfo.deviceUniqueIdentifier;
 
         Analytics.CustomEvent ("SwipeRight", new Dictionary<string, object>

@@ -26,9 +26,7 @@ using UnityEngine.UI;
         string time;
         string UUID;
 
-        System.DateTime currentTime = new System.DateTime();
-        currentTime = System.DateTime.Now;
-        time = currentTime.ToString ();
+        time = System.DateTime.Now.ToString ();
         UUID = SystemInfo.deviceUniqueIdentifier;
 
         Analytics.CustomEvent ("PrepareToMove", new Dictionary<string, object>
@@ -62,9 +60,7 @@ using UnityEngine.UI;
         string time;
         string UUID;
 
-        System.DateTime currentTime = new System.DateTime();
-        currentTime = System.DateTime.Now;
-        time = currentTime.ToString ();
+        time = System.DateTime.Now.ToString ();
         UUID = SystemInfo.deviceUniqueIdentifier;
 
         Analytics.CustomEvent ("SwipeUp", new Dictionary<string, object>
