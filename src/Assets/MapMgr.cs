@@ -55,7 +55,7 @@ public class MapMgr
     //初始化
     public static void Init()
     {
-        List<string> defaultPath;//local variable
+        List<string> mapPaths;
         //保存地图预制体
         //initial
         GameObject map_obj = ResLoad.LoadMap("Level/t0-initial");
@@ -63,45 +63,45 @@ public class MapMgr
         initialList.Add(map_obj);
 
         //default
-        defaultPath = ResLoad.LoadMapPathListByType(MapType.Default);
-        for (int i = 0; i < defaultPath.Count; i++)
+        mapPaths = ResLoad.LoadMapPathListByType(MapType.Default);
+        for (int i = 0; i < mapPaths.Count; i++)
         {
-            defaultList.Add(ResLoad.LoadMap(defaultPath[i]));
+            defaultList.Add(ResLoad.LoadMap(mapPaths[i]));
             defaultList[i].SetActive(false);
         }
         //red
-        defaultPath = ResLoad.LoadMapPathListByType(MapType.Red);
-        for (int i = 0; i < defaultPath.Count; i++)
+        mapPaths = ResLoad.LoadMapPathListByType(MapType.Red);
+        for (int i = 0; i < mapPaths.Count; i++)
         {
-            redList.Add(ResLoad.LoadMap(defaultPath[i]));
+            redList.Add(ResLoad.LoadMap(mapPaths[i]));
             redList[i].SetActive(false);
         }
         //green
-        defaultPath = ResLoad.LoadMapPathListByType(MapType.Green);
-        for (int i = 0; i < defaultPath.Count; i++)
+        mapPaths = ResLoad.LoadMapPathListByType(MapType.Green);
+        for (int i = 0; i < mapPaths.Count; i++)
         {
-            greenList.Add(ResLoad.LoadMap(defaultPath[i]));
+            greenList.Add(ResLoad.LoadMap(mapPaths[i]));
             greenList[i].SetActive(false);
         }
         //yellow
-        defaultPath = ResLoad.LoadMapPathListByType(MapType.Yellow);
-        for (int i = 0; i < defaultPath.Count; i++)
+        mapPaths = ResLoad.LoadMapPathListByType(MapType.Yellow);
+        for (int i = 0; i < mapPaths.Count; i++)
         {
-            yellowList.Add(ResLoad.LoadMap(defaultPath[i]));
+            yellowList.Add(ResLoad.LoadMap(mapPaths[i]));
             yellowList[i].SetActive(false);
         }
         //blue
-        defaultPath = ResLoad.LoadMapPathListByType(MapType.Blue);
-        for (int i = 0; i < defaultPath.Count; i++)
+        mapPaths = ResLoad.LoadMapPathListByType(MapType.Blue);
+        for (int i = 0; i < mapPaths.Count; i++)
         {
-            blueList.Add(ResLoad.LoadMap(defaultPath[i]));
+            blueList.Add(ResLoad.LoadMap(mapPaths[i]));
             blueList[i].SetActive(false);
         }
         //purple
-        defaultPath = ResLoad.LoadMapPathListByType(MapType.Purple);
-        for (int i = 0; i < defaultPath.Count; i++)
+        mapPaths = ResLoad.LoadMapPathListByType(MapType.Purple);
+        for (int i = 0; i < mapPaths.Count; i++)
         {
-            purpleList.Add(ResLoad.LoadMap(defaultPath[i]));
+            purpleList.Add(ResLoad.LoadMap(mapPaths[i]));
             purpleList[i].SetActive(false);
         }
 
