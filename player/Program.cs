@@ -209,6 +209,7 @@ public static class Program
     }
 
     // Clicks the active Button whose object is named NAME, then runs the frame in which the click happens.
+    // A panel shown in the last frame's Update starts first, as in Unity, where its Start comes before the click.
     private static void Click(string name)
     {
         Button button = null;
@@ -225,6 +226,7 @@ public static class Program
             Console.WriteLine("no active button " + name);
             return;
         }
+        Engine.StartNew();
         try
         {
             button.onClick.Invoke();

@@ -60,7 +60,7 @@ public class PanelTests
     [Fact]
     public void PauseRestartAndHome()
     {
-        string[] shows = Player.Shows(Player.Run(Player.StartRun + "key D;wait 1;click btnPause;click btnRestart;show;click btnPause;click btnHome;show"));
+        string[] shows = Player.Shows(Player.Run(Player.StartRun + "key D;wait 1;key Escape;click btnRestart;show;click btnPause;click btnHome;show"));
 
         Assert.StartsWith("RunningState", shows[0]);
         Assert.Equal((-505, -359), Player.Role(shows[0], "white"));

@@ -42,14 +42,7 @@ namespace UnityEngine
             }
             Time.deltaTime = delta;
 
-            foreach (Behaviour b in Live())
-            {
-                if (b is MonoBehaviour && !b.started && b.isActiveAndEnabled && !b.destroyed)
-                {
-                    b.started = true;
-                    Call((MonoBehaviour)b, "Start", null);
-                }
-            }
+            StartNew();
             ForEachLive("Update");
             RunInvokes();
             RunCoroutines(false);
@@ -65,6 +58,19 @@ namespace UnityEngine
             inEndOfFrame = false;
             DestroyQueued();
             Input.EndFrame();
+        }
+
+        // Start for the scripts that are active and haven't started: those that became active since the last frame began.
+        public static void StartNew()
+        {
+            foreach (Behaviour b in Live())
+            {
+                if (b is MonoBehaviour && !b.started && b.isActiveAndEnabled && !b.destroyed)
+                {
+                    b.started = true;
+                    Call((MonoBehaviour)b, "Start", null);
+                }
+            }
         }
 
         internal static List<Behaviour> Live()
