@@ -17,7 +17,7 @@ public class ColorMgr :MonoBehaviour
         bgColorDict.Add(BGColor.Purple, new Color(17f / 255, 9f / 255, 45f / 255, 255f / 255));
         bgColorDict.Add(BGColor.Blue, new Color(0f / 255, 15f / 255, 42f / 255, 255f / 255));
 
-        cubeColorDict.Add(CubeColor.Default, new Color(255f / 255, 255f / 255, 255 / 255, 255f / 255));
+        cubeColorDict.Add(CubeColor.Default, new Color(255f / 255, 255f / 255, 255f / 255, 255f / 255));
         cubeColorDict.Add(CubeColor.Red, new Color(250f / 255, 20f / 255, 20f / 255, 255f / 255));
         cubeColorDict.Add(CubeColor.Yellow, new Color(246f / 255, 96f / 255, 20f / 255, 255f / 255));
         cubeColorDict.Add(CubeColor.Green, new Color(132f / 255, 255f / 255, 109f / 255, 255f / 255));
