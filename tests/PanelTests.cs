@@ -13,6 +13,9 @@ public class PanelTests
         Assert.Contains("music: none", shows[0]);
         Assert.Contains("buttons: btnStart btnNoAds btnSoundOn btnRate", shows[1]);
         Assert.Contains("music: audioMenu", shows[1]);
+
+        string[] back = Player.Shows(Player.Run("wait 4;click btnSoundOn;click btnStart;wait 1;key Escape;click btnHome;wait 1;click btnSoundOff;show"));
+        Assert.Contains("music: audioMenu", back[0]);
     }
 
     [Fact]

@@ -13,6 +13,7 @@ public class TutorialTests
         Assert.Contains("ToturialOneState", shows[0]);
         Assert.Contains("text IntroTextThree: The goal in this game is to go as far as you can.", shows[0]);
         Assert.Contains("ToturialTwoState", shows[1]);
+        Assert.DoesNotContain("as far as you can", shows[1]);
         Assert.Contains("ToturialThreeState", shows[2]);
         Assert.Contains("ToturialFourState", shows[3]);
         Assert.Contains("ToturialFiveState", shows[4]);

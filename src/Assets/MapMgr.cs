@@ -280,13 +280,13 @@ public class MapMgr
         for (int i = 0; i < normalCount; i++)
         {
             int count = 50;
-            if (count == 0 && GameRoot.instance.platform == PlatForm.windows)
-            {
-                Debug.LogError("普通难度地图数量不够");
-            }
             while (count > 0)
             {
                 count--;
+                if (count == 0 && GameRoot.instance.platform == PlatForm.windows)
+                {
+                    Debug.LogError("普通难度地图数量不够");
+                }
                 string path = ResLoad.LoadMapPath(MapType.Red);
                 if (!mapPathList.Contains(path))
                 {
@@ -298,13 +298,13 @@ public class MapMgr
         for (int i = 0; i < hardCount; i++)
         {
             int count = 50;
-            if (count == 0 && GameRoot.instance.platform == PlatForm.windows)
-            {
-                Debug.LogError("困难难度地图数量不够");
-            }
             while (count > 0)
             {
                 count--;
+                if (count == 0 && GameRoot.instance.platform == PlatForm.windows)
+                {
+                    Debug.LogError("困难难度地图数量不够");
+                }
                 string path = ResLoad.LoadMapPath(MapType.Green);
                 if (!mapPathList.Contains(path))
                 {

@@ -44,6 +44,8 @@ public class ToturialThreeText : MonoBehaviour {
 				text.color = cor;
 
 				if (text.color.a >= 1) {
+					cor.a = 1;
+					text.color = cor;
 					stableTime -= Time.deltaTime;
 
 					if (stableTime < 0) {

@@ -20,7 +20,13 @@ namespace UnityEngine
         // The clips heard since the player last looked, in order.
         public static readonly List<string> heard = new List<string>();
 
-        public AudioClip clip;
+        private AudioClip _clip;
+        // As in Unity, a source whose clip is changed stops until it is played again.
+        public AudioClip clip
+        {
+            get { return _clip; }
+            set { if (value != _clip) { isPlaying = false; } _clip = value; }
+        }
         public bool loop;
         public bool mute;
         public bool playOnAwake = true;

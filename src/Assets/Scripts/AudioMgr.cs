@@ -99,6 +99,11 @@ public class AudioMgr
         bgm.mute = isMute;
         _isSoundOn = !isMute;
         AudioListener.volume = isMute ? 0 : 1;
+        if (isSoundOn && !bgm.isPlaying)
+        {
+            bgm.Play();
+            curClip = bgm.clip;
+        }
     }
 
     public static void PlaySwapSFX()
